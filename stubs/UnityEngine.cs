@@ -296,7 +296,7 @@ namespace UnityEngine
 		/// </summary>
 		public static float Range(float min, float max)
 		{
-			return min + (float)generator.NextDouble() * (max - min);
+			return min + generator.Next(0x1000001) / (float)0x1000000 * (max - min);
 		}
 
 		/// <summary>
