@@ -121,8 +121,8 @@ namespace UnityEngine
 
 	public class Camera : Component
 	{
-		public float orthographicSize = 5;
-		public float aspect = 16f / 9;
+		public float orthographicSize;
+		public float aspect;
 
 		public static Camera main => Engine.objects.Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
 	}
