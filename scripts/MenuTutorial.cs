@@ -112,7 +112,7 @@ public class MenuTutorial : MonoBehaviour
 		// steeply; past 4 s it clamps at the target.
 		double time = (Time.time - startTime) / 4.0;
 		
-		float xPos = (float)(Mathf.SmoothStep(transform.position.x, -4.2f, (float)time));
+		float xPos = Mathf.SmoothStep(transform.position.x, -4.2f, (float)time);
 		
 		transform.position = new Vector3(xPos, transform.position.y, transform.position.z);
 	}
@@ -121,7 +121,7 @@ public class MenuTutorial : MonoBehaviour
 	{
 		double time = (Time.time - startTime) / 4.0;
 		
-		float xPos = (float)(Mathf.SmoothStep(transform.position.x, 4.7f, (float)time));
+		float xPos = Mathf.SmoothStep(transform.position.x, 4.7f, (float)time);
 		
 		transform.position = new Vector3(xPos, transform.position.y, transform.position.z);
 	}

@@ -23,7 +23,7 @@ public class ParallaxRandom : Parallax
 		{
 			// A collectable overlapping an obstacle within 1 unit is moved again so it stays
 			// reachable.
-			Collider2D obstacle = Physics2D.OverlapCircle((Vector2)transform.position, 1.0f, obstacleLayers);
+			Collider2D obstacle = Physics2D.OverlapCircle(transform.position, 1.0f, obstacleLayers);
 			
 			if(obstacle && obstacle.tag == "Obstacle")
 				ResetExit();
@@ -43,7 +43,7 @@ public class ParallaxRandom : Parallax
 			Debug.Log("Seed number to high.");
 		}
 		
-		float horizVariation = Random.Range((float)0, variation);
+		float horizVariation = Random.Range(0f, variation);
 		
 		float height = 0;
 		
@@ -57,8 +57,6 @@ public class ParallaxRandom : Parallax
 		
 		transform.position = new Vector3((float)x, transform.position.y, transform.position.z);
 		
-		float y = height;
-		
-		transform.position = new Vector3(transform.position.x, y, transform.position.z);
+		transform.position = new Vector3(transform.position.x, height, transform.position.z);
 	}
 }

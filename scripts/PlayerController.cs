@@ -202,13 +202,11 @@ public class PlayerController : MonoBehaviour {
     public void ResetSize()
     {
         // Change size
-        double scale = baseSize ;
         Vector3 size = transform.localScale;
-        size.x = (float) scale;
+        size.x = (float) baseSize;
         transform.localScale = size;
-        scale = baseSize ;
         size = transform.localScale;
-        size.y = (float) scale;
+        size.y = (float) baseSize;
         transform.localScale = size;
 
         // Change score
@@ -266,11 +264,10 @@ public class PlayerController : MonoBehaviour {
         // Add explosion
         explosionParticle.SetActive (true);
         // remove renderer
-        int alpha = 0;
         Color c = renderer.color;
         // The sprite is hidden rather than destroyed so the object stays alive for the pending
         // _GameOver call.
-        c.a = alpha;
+        c.a = 0;
         renderer.color = c;
 
         // Blocks further input and pickups during the two-second explosion.
