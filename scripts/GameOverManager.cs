@@ -19,15 +19,15 @@ public class GameOverManager : MonoBehaviour
 	/// Static, so the count survives scene reloads and alternates across game overs: the first
 	/// Start makes it 1 (odd, no ad), the second makes it 2 (ad turn).
 	/// </summary>
-	private static int counts = 0;
+	private static int gameOverCount = 0;
 	
 	void Update()
 	{
-		bool interstitalTurn = counts % 2 == 0;
+		bool interstitialTurn = gameOverCount % 2 == 0;
 		// adsShown keeps this per-frame poll from showing more than one ad per game-over screen;
 		// polling waits until an ad becomes ready.
 		if (!adsShown) {
-			if (interstitalTurn && UnityEngine.Advertisements.Advertisement.isReady()) {
+			if (interstitialTurn && UnityEngine.Advertisements.Advertisement.isReady()) {
 				adsShown = true;
 				UnityEngine.Advertisements.Advertisement.Show();
 			}
@@ -37,14 +37,14 @@ public class GameOverManager : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		counts++;
+		gameOverCount++;
 		
 		Camera mainCamera = Camera.main;
 		// Compute world space height / width of the camera
 		float height = 2f * mainCamera.orthographicSize;
 		float width = height * mainCamera.aspect;
 		
-		float x, width2;
+		float x, buttonWidth;
 		
 		// Position of the score hud and the play menu buttons are adjusted according to
 		// the current Unity camera dimensions
@@ -57,23 +57,23 @@ public class GameOverManager : MonoBehaviour
 		x = width / 2 - hudBestScoreSize / 2 + 0.3f;
 		hudMyScore.transform.position = new Vector3(x, hudMyScore.transform.position.y, hudMyScore.transform.position.z);
 	
-		width2 = menuButton.renderer.bounds.size.x;
+		buttonWidth = menuButton.renderer.bounds.size.x;
 
 		// Unlike the panels, buttons sit one full button width in from the edge, then 1 unit back
 		// out.
-		x = -width / 2 + width2 - 1;
+		x = -width / 2 + buttonWidth - 1;
 		menuButton.transform.position = new Vector3(x, menuButton.transform.position.y, menuButton.transform.position.z);
-		x = width / 2 - width2 + 1;
+		x = width / 2 - buttonWidth + 1;
 		playButton.transform.position = new Vector3(x, playButton.transform.position.y, playButton.transform.position.z);
 		
 		myScoreText = myScoreTextObject.GetComponent<TextMesh>();
 		bestScoreText = bestScoreTextObject.GetComponent<TextMesh>();
 		
 		// Update the game over score panel; check for a new best score
-		int cs = 0;
+		int currentScore = 0;
 		if (PlayerPrefs.HasKey("CurrentScore")) {
-			cs = PlayerPrefs.GetInt("CurrentScore");
-			myScoreText.text = ""+ cs;
+			currentScore = PlayerPrefs.GetInt("CurrentScore");
+			myScoreText.text = ""+ currentScore;
 		} else {
 			myScoreText.text = "0";
 		}
@@ -84,19 +84,19 @@ public class GameOverManager : MonoBehaviour
 			bestScoreText.text = "" + bestScore;
 			
 			// Equal scores are not a new best, so nothing is saved.
-			if (cs > bestScore) {
+			if (currentScore > bestScore) {
 				newBestScore = true;
 			}
 		} else {
 			// With no stored best, the current score (0 if none) becomes the first best.
-			bestScoreText.text = "" + cs;
+			bestScoreText.text = "" + currentScore;
 			newBestScore = true;
 		}
 		
 		if (newBestScore) {
-			bestScoreText.text = "" + cs;
+			bestScoreText.text = "" + currentScore;
 
-			PlayerPrefs.SetInt("BestScore", cs);
+			PlayerPrefs.SetInt("BestScore", currentScore);
 			PlayerPrefs.Save();
 		}
 	}

@@ -155,8 +155,8 @@ public class MenuTutorial : MonoBehaviour
 		
 		// The left side shows the opposite control from the right side, so the two halves always
 		// demo different moves.
-		System.Action turbo = (System.Action)functions[ConstantData.RotateRight * -1];
-		turbo();
+		System.Action demo = (System.Action)functions[ConstantData.RotateRight * -1];
+		demo();
 	}
 	
 	public void _TurboAction()
@@ -191,8 +191,8 @@ public class MenuTutorial : MonoBehaviour
 		
 		textTap.text = "Right Side";
 		
-		System.Action turbo = (System.Action)functions[ConstantData.RotateRight];
-		turbo();
+		System.Action demo = (System.Action)functions[ConstantData.RotateRight];
+		demo();
 	}
 	
 	public void _RotateAction()

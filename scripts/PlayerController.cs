@@ -54,8 +54,8 @@ public class PlayerController : MonoBehaviour {
 
         // Calculate some useful positions
         Camera cam                      = Camera.main;
-        float upperScreenLimit          = cam.orthographicSize * 2;
-        float width                     = upperScreenLimit * cam.aspect;
+        float height                    = cam.orthographicSize * 2;
+        float width                     = height * cam.aspect;
         // Integer division: a 1081-pixel-wide screen gives 540.
         centerScreen                    = Screen.width / 2;
 
@@ -93,14 +93,14 @@ public class PlayerController : MonoBehaviour {
             bool touchBegan = touch.phase == TouchPhase.Began;
             // RotateRight swaps which half rotates. A touch exactly on the centre counts as not
             // the rotate side, so it triggers turbo.
-            bool rightSide = (ConstantData.RotateRight > 0) ?
+            bool rotateSide = (ConstantData.RotateRight > 0) ?
                 (touch.position.x > centerScreen) :
                     (touch.position.x < centerScreen) ;
 
             // Check if you touch the right side or the left side
-            if (touchBegan && rightSide)
+            if (touchBegan && rotateSide)
                 rotatePressed = true;
-            else if (touchBegan && !rightSide)
+            else if (touchBegan && !rotateSide)
                 turboPressed = true;
 
         }
