@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 
 /// <summary>
-/// The start: plays the engine's part on the stand-in of stubs/, loading the Menu scene and
+/// Plays the engine's part on the stand-in of stubs/, loading the Menu scene and
 /// reading one command a line until the input ends.
 /// </summary>
 public static class Program

@@ -8,7 +8,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The game played on the start's scenes with its own commands.
+/// The game played on the example's scenes with its own commands.
 /// </summary>
 public class GameTests
 {
